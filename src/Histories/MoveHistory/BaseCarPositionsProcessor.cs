@@ -119,6 +119,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
                                 }
 
                                 Positions[j].IsJumpPoint = true; // прыжок   
+                                i = j;
                             }
                         }
                         else

@@ -519,8 +519,8 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 		/// </returns>
 		public static int CompareIPAdress(string First, string Second)
 		{
-			int x1 = IPAddressToInteger(First);
-			int x2 = IPAddressToInteger(Second);
+			uint x1 = (uint)IPAddressToInteger(First);
+			uint x2 = (uint)IPAddressToInteger(Second);
 
 			return x1 > x2 ? 1 : (x1 == x2 ? 0 : -1);
 		}

@@ -45,6 +45,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
                         }
                     }
                     newPos.Add(Positions[i - 1]);
+                    i--;
                 };
             return (FillDistanse(newPos));
         }
