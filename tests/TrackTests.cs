@@ -40,7 +40,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions.Tests
             Assert.Equal(Start, history.GetStartWorking(track));
             Assert.Equal(Start.AddMinutes(7), history.GetStopWorking(track));
             Assert.Equal(Start.AddMinutes(1), history.GetStartMoving(track, 5));
-            Assert.Equal(Start.AddMinutes(6), history.GetStopMoving(track, 5));
+            Assert.Equal(Start.AddMinutes(7), history.GetStopMoving(track, 5));
             Assert.Equal(180, history.GetMoveDuration(track, 5));
             Assert.Equal(60, history.GetShortStopDuration(track, 5));
             Assert.Equal(180, history.GetLongStopDuration(track));
@@ -84,7 +84,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions.Tests
 
             Assert.Equal(new[] { 0, 1, 3, 4, 8, 9, 10 }, result.Select(p => p.Position_DateTime.Minute));
             Assert.Equal(new[] { 0, 1, 2, 2, 2, 3, 4 }, result.Select(p => (int)Math.Round(p.Distance / 556.15)));
-            Assert.Equal("Фильтр стоянок./n/rФильтр отскоков./n/rКласс для заполнения пути./n/r", chain.Info);
+            Assert.Equal("Фильтр стоянок.\n\rФильтр отскоков.\n\rКласс для заполнения пути.\n\r", chain.Info);
         }
 
         [Fact]
@@ -121,6 +121,9 @@ namespace Navigator.Brivetia.Services.MoveFunctions.Tests
 
             Assert.All(track, p => Assert.False(p.IsJumpPoint));
             Assert.Equal(100, track[2].Distance);
+
+            track = new DistanceFiller().DoProcess(new List<MoveAreaItemType> { Point(0, 55.75m, 50), Point(1, 55.76m, 50), Point(2, 0m, 50, 999), Point(3, 55.77m, 50) });
+            Assert.Equal(new[] { 1, 1, 2 }, track.Skip(1).Select(p => (int)Math.Round(p.Distance / 1112.3)));
             Assert.Empty(Filter(new List<MoveAreaItemType>()));
         }
     }

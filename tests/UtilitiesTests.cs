@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Concurrent;
 using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace Navigator.Brivetia.Services.MoveFunctions.Tests
@@ -26,8 +29,11 @@ namespace Navigator.Brivetia.Services.MoveFunctions.Tests
             Assert.False(NavigatorUtilities.ComapareDecimal(111m, 100m, 0.1m));
             Assert.True(NavigatorUtilities.AskNull(""));
             Assert.False(NavigatorUtilities.AskNull("a"));
-            Assert.Equal("AFF", NavigatorUtilities.ByteArrayToString(new byte[] { 0x0A, 0xFF }));
+            Assert.Equal("0AFF", NavigatorUtilities.ByteArrayToString(new byte[] { 0x0A, 0xFF }));
             Assert.Matches("^[0-9]{19}$", NavigatorUtilities.GenerateMessageID());
+            ConcurrentBag<string> ids = new ConcurrentBag<string>();
+            Parallel.For(0, 20000, i => ids.Add(NavigatorUtilities.GenerateMessageID()));
+            Assert.Equal(ids.Count, ids.Distinct().Count());
         }
 
         [Fact]
@@ -108,6 +114,9 @@ namespace Navigator.Brivetia.Services.MoveFunctions.Tests
             Assert.True(command.Parameters["@d"].IsNullable);
             Assert.StartsWith("SQL : dbo.Proc : @n=[5]; @s=[]; @t=[", NavigatorUtilities.ParametersToString(command));
             Assert.EndsWith("]; @d=[]; ", NavigatorUtilities.ParametersToString(command));
+
+            NavigatorUtilities.AddParamCLob(command, "@c", null);
+            Assert.Equal(DBNull.Value, command.Parameters["@c"].Value);
         }
 
         [Fact]

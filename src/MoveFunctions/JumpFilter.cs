@@ -11,7 +11,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 
         public override string Info
         {
-            get { return ("Фильтр отскоков./n/r" + BaseProcessor.Info); }
+            get { return ("Фильтр отскоков.\n\r" + BaseProcessor.Info); }
         }
 
         public JumpFilter(BaseCarPositionsProcessor xFilter, int jumpSpeed)

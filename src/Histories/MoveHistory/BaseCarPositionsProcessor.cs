@@ -20,6 +20,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
         protected List<MoveAreaItemType> FillDistanse(List<MoveAreaItemType> listCarPosition)
         {
             decimal dDistanse = 0m;
+            int iLast = 0;
             if (listCarPosition.Count > 0)
             {
                 for (int i = 1; i < listCarPosition.Count; i++)
@@ -27,11 +28,14 @@ namespace Navigator.Brivetia.Services.MoveFunctions
                    
                     if (listCarPosition[i].Position_Longitude == 0 | listCarPosition[i].Position_Latitude==0)
                     {
+                        listCarPosition[i].Distance = Convert.ToDouble(dDistanse);
                         continue;
                     }
 
-                    dDistanse += CalcDistanse(listCarPosition[i - 1], listCarPosition[i]);
+                    if (listCarPosition[iLast].Position_Longitude != 0 && listCarPosition[iLast].Position_Latitude != 0)
+                        dDistanse += CalcDistanse(listCarPosition[iLast], listCarPosition[i]);
                     listCarPosition[i].Distance = Convert.ToDouble(dDistanse);
+                    iLast = i;
                 }
 
             }

@@ -11,7 +11,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
         {
             get
             {
-                return "Класс для заполнения пути./n/r";
+                return "Класс для заполнения пути.\n\r";
             }
         }
 

@@ -86,7 +86,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 		{
 			refCmd.Parameters.Add(NameParam, SqlDbType.NVarChar );
 			refCmd.Parameters[NameParam].IsNullable = true;
-			refCmd.Parameters[NameParam].Value = ValueParam;
+			refCmd.Parameters[NameParam].Value = (object)ValueParam ?? System.DBNull.Value;
 		}
 
 		public static void AddParamStringNull( SqlCommand refCmd, string NameParam, int SizeParam, string ValueParam )
@@ -405,7 +405,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 
 			for (int i = 0; i < nLenght; i++)
 			{
-				sResult += MsgId[i].ToString("X");
+				sResult += MsgId[i].ToString("X2");
 			}
 
 			return sResult;
@@ -417,8 +417,16 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 		/// <returns>Уникальный идентификатор</returns>
 		public static string GenerateMessageID()
 		{
-			return DateTime.UtcNow.ToString("yyMMddHHmmssfffffff");
+			lock (messageIDLock)
+			{
+				DateTime now = DateTime.UtcNow;
+				lastMessageTime = now > lastMessageTime ? now : lastMessageTime.AddTicks(1);
+				return lastMessageTime.ToString("yyMMddHHmmssfffffff");
+			}
 		}
+
+		private static readonly object messageIDLock = new object();
+		private static DateTime lastMessageTime = DateTime.MinValue;
 
 		/// <summary>
 		/// Сравнивает строковые значения версий приложения

@@ -160,7 +160,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
                 return DateTime.MinValue;
             }
 
-            MoveAreaItemType item = listPosition.LastOrDefault(s => s.Position_Speed <= MinimumMovingSpeed);
+            MoveAreaItemType item = listPosition.LastOrDefault(s => s.Position_Speed > MinimumMovingSpeed);
             return (item != null ? item.Position_DateTime : listPosition[listPosition.Count() - 1].Position_DateTime);
         }
 

@@ -15,8 +15,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=dbserver.example\\SQL2008;Initial Catalog=Globe;Persist Security Info=True;User" +
-            " ID=MainGlobe;Password=<password>")]
+        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=dbserver.example\\SQL2008;Initial Catalog=Globe;Integrated Security=True")]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.ConnectionString)]
         public string GlobeConnectionString {
             get {
@@ -26,8 +25,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=dbserver.example\\SQL2008;Initial Catalog=Universal;Persist Security Info=Tr" +
-            "ue;User ID=MainProcessor;Password=<password>")]
+        [global::System.Configuration.DefaultSettingValueAttribute("Data Source=dbserver.example\\SQL2008;Initial Catalog=Universal;Integrated Security=True")]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.ConnectionString)]
         public string UniversalConnectionString {
             get {

@@ -10,7 +10,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 
         public override string Info
         {
-            get { return ("Фильтр стоянок./n/r" + BaseProcessor.Info); }
+            get { return ("Фильтр стоянок.\n\r" + BaseProcessor.Info); }
         }
 
         public StopFilter(BaseCarPositionsProcessor xFilter, int minSpeed)
