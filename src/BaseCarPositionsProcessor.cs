@@ -7,7 +7,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
     {
         public abstract string Info { get; }
 
-        public abstract List<MoveAreaItemType> DoProcess(List<MoveAreaItemType> FuelLevels);
+        public abstract List<MoveAreaItemType> DoProcess(List<MoveAreaItemType> Positions);
 
         protected decimal CalcDistanse(MoveAreaItemType CarPositionInfo1, MoveAreaItemType CarPositionInfo2)
         {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Navigator.Brivetia.Services.MoveFunctions.Tests
 {
-    public class DatabaseJobsTests
+    public class DatabaseTests
     {
         private static MoveHistory Connected()
         {
@@ -40,7 +40,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions.Tests
         [Fact]
         public void GetMoveHistoryFiltersTheTrackThroughTheWholeChain()
         {
-            Database.AddCar("J2-1", 7001, 1, "PROPCAR.JUMPSPEED", "150");
+            Database.AddCar("G-1", 7001, 1, "PROPCAR.JUMPSPEED", "150");
             Database.Scalar(Database.Universal, "DELETE FROM dbo.Positions WHERE Position_SourceID IN (7001, 7002)");
             DateTime t = new DateTime(2026, 3, 2, 10, 0, 0);
             // Inserted out of order: the history comes ordered by event time.
@@ -59,7 +59,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions.Tests
             Database.AddPosition(7002, t.AddMinutes(3), 55.7500m, 37.6m, 30, 3);    // another source
 
             MoveHistory history = Connected();
-            List<MoveAreaItemType> track = history.GetMoveHistory("J2-1", t, t.AddMinutes(10), 0, 5, "user");
+            List<MoveAreaItemType> track = history.GetMoveHistory("G-1", t, t.AddMinutes(10), 0, 5, "user");
 
             Assert.Equal(new[] { 0, 1, 3, 4, 8, 9, 10 }, track.Select(p => (int)(p.Position_EventTime - t).TotalMinutes));
             Assert.Equal(new[] { false, false, false, true, true, false, false }, track.Select(p => p.IsStopPoint));
@@ -68,49 +68,49 @@ namespace Navigator.Brivetia.Services.MoveFunctions.Tests
             Assert.Equal(4 * 0.005 * Math.PI / 180 * 6372795, track[6].Distance, 0);
 
             Assert.Empty(history.GetMoveHistory("NO-SUCH-CAR", t, t.AddMinutes(10), 0, 5, "user"));
-            Assert.ThrowsAny<Exception>(() => new MoveHistory().GetMoveHistory("J2-1", t, t.AddMinutes(10), 0, 5, "user"));
+            Assert.ThrowsAny<Exception>(() => new MoveHistory().GetMoveHistory("G-1", t, t.AddMinutes(10), 0, 5, "user"));
         }
 
         [Fact]
         public void GetCarSpeedLimitReadsMaxSpeedProperty()
         {
-            Database.AddCar("J3-1", 7003, 1, "PROPCAR.MAXSPEED", "90");
-            Database.AddCar("J3-2", 7004, 1);
+            Database.AddCar("G-2", 7003, 1, "PROPCAR.MAXSPEED", "90");
+            Database.AddCar("G-3", 7004, 1);
             MoveHistory history = Connected();
 
-            Assert.Equal(90, history.GetCarSpeedLimit("J3-1"));
-            Assert.Equal(0, history.GetCarSpeedLimit("J3-2"));
+            Assert.Equal(90, history.GetCarSpeedLimit("G-2"));
+            Assert.Equal(0, history.GetCarSpeedLimit("G-3"));
             Assert.Equal(0, history.GetCarSpeedLimit("NO-SUCH-CAR"));
-            Assert.ThrowsAny<Exception>(() => new MoveHistory().GetCarSpeedLimit("J3-1"));
+            Assert.ThrowsAny<Exception>(() => new MoveHistory().GetCarSpeedLimit("G-2"));
         }
 
         [Fact]
         public void CarEnvironmentReadsTheCarCardAndItsProperties()
         {
-            int elementId = Database.AddCar("J4-1", 7005, 2, "PROPCAR.MAXSPEED", "80");
-            Database.AddCar("J4-2", null, 1);
-            Database.AddCar("J4-3", 7006, 3);
+            int elementId = Database.AddCar("G-4", 7005, 2, "PROPCAR.MAXSPEED", "80");
+            Database.AddCar("G-5", null, 1);
+            Database.AddCar("G-6", 7006, 3);
             GlobeDataContext globe = Connected().GlobeDB;
 
-            CarEnvironment car = new CarEnvironment(globe, "J4-1", "user");
+            CarEnvironment car = new CarEnvironment(globe, "G-4", "user");
             Assert.Equal(elementId, car.Element_ID);
             Assert.True(car.ID > 0);
-            Assert.Equal(new[] { "CAR.J4-1", "Машина J4-1", "STATE.WORK", "STATUS.2", "Info J4-1", "J4-1", "ГАЗ", "A123BC" },
+            Assert.Equal(new[] { "CAR.G-4", "Машина G-4", "STATE.WORK", "STATUS.2", "Info G-4", "G-4", "ГАЗ", "A123BC" },
                 new[] { car.Code, car.Name, car.StateCode, car.StatusCode, car.Info, car.GarageNumber, car.Marka, car.RegCode });
             Assert.Equal(7005, car.SourceNumber);
             Assert.Equal("80", car["PROPCAR.MAXSPEED"]);
             Assert.Equal("", car["PROPCAR.JUMPSPEED"]);
 
-            Assert.Equal(-1, new CarEnvironment(globe, "J4-2", "user").SourceNumber);
-            Assert.Null(new CarEnvironment(globe, "J4-3", "user").GarageNumber);
+            Assert.Equal(-1, new CarEnvironment(globe, "G-5", "user").SourceNumber);
+            Assert.Null(new CarEnvironment(globe, "G-6", "user").GarageNumber);
         }
 
         [Fact]
         public void ContextsTakeConnectionStringsFromTheConfigFile()
         {
-            int elementId = Database.AddCar("J18-1", 7007, 1);
+            int elementId = Database.AddCar("G-7", 7007, 1);
 
-            Assert.Equal(elementId, new GlobeDataContext().Car_GetElementIDByGarageNumber("J18-1"));
+            Assert.Equal(elementId, new GlobeDataContext().Car_GetElementIDByGarageNumber("G-7"));
             Assert.Empty(new UniversalDataContext().ASKA_SelectPeriod(7007, DateTime.MinValue, DateTime.MaxValue));
         }
     }
