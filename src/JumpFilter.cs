@@ -24,9 +24,8 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 
         public override List<MoveAreaItemType> DoProcess(List<MoveAreaItemType> Positions)
         {
-            List<MoveAreaItemType> xFilter;
             List<MoveAreaItemType> newPos;
-            xFilter = BaseProcessor.DoProcess(Positions);
+            BaseProcessor.DoProcess(Positions);
 
             Positions = BaseProcessor.DoProcess(Positions);
             JumpPoints(Positions, JumpSpeed);

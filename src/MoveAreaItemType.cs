@@ -33,7 +33,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
             Position_GPSStatus = xRecord.Position_GPSStatus;
             Position_Latitude = xRecord.Position_Latitude;
             Position_Longitude = xRecord.Position_Longitude;
-            Position_Speed = (double)xRecord.Position_Speed * 1.85;
+            Position_Speed = xRecord.Position_Speed * 1.85;
             Position_Direction = xRecord.Position_Direction;
             Position_Signal = xRecord.Position_Signal;
             Position_SourceID = xRecord.Position_SourceID;

@@ -73,7 +73,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
                     resultData = BFilter.DoProcess(resultData);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 throw;
             }

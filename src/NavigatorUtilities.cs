@@ -74,11 +74,11 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 			refCmd.Parameters[NameParam].IsNullable = false;
             if (ValueParam == null)
             {
-                refCmd.Parameters[NameParam].Value = (object)System.DBNull.Value;
+                refCmd.Parameters[NameParam].Value = System.DBNull.Value;
             }
             else
             {
-                refCmd.Parameters[NameParam].Value = (object)ValueParam;
+                refCmd.Parameters[NameParam].Value = ValueParam;
             }
 		}
 
@@ -95,11 +95,11 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 			refCmd.Parameters[NameParam].IsNullable = true;
             if (ValueParam == null)
             {
-                refCmd.Parameters[NameParam].Value = (object)System.DBNull.Value;
+                refCmd.Parameters[NameParam].Value = System.DBNull.Value;
             }
             else
             {
-                refCmd.Parameters[NameParam].Value = (object)ValueParam;
+                refCmd.Parameters[NameParam].Value = ValueParam;
             }
 		}	
 
@@ -187,7 +187,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 			int nField = refReader.GetOrdinal(FieldName);
 			if (refReader.IsDBNull(nField))
 			{
-				decimalValue = (decimal)0;
+				decimalValue = 0m;
 				return false;
 			}
 			else
@@ -201,7 +201,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 		{
 			if (refReader.IsDBNull(nField))
 			{
-				decimalValue = (decimal)0;
+				decimalValue = 0m;
 				return false;
 			}
 			else
@@ -227,7 +227,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 			int nField = refReader.GetOrdinal(FieldName);
 			if (refReader.IsDBNull(nField))
 			{
-				dateValue = new DateTime(0L);
+				dateValue = DateTime.MinValue;
 				return false;
 			}
 			else
@@ -241,7 +241,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 		{
 			if (refReader.IsDBNull(nField))
 			{
-				dateValue = new DateTime(0L);
+				dateValue = DateTime.MinValue;
 				return false;
 			}
 			else
@@ -505,7 +505,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 
 						if (s.Length > 3)
 						{
-							nResult += (ConvertToDecimal(s[3]) * (decimal)0.0001);
+							nResult += (ConvertToDecimal(s[3]) * 0.0001m);
 						}
 					}
 				}
@@ -701,7 +701,7 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 			double y = d4 * d5;
 			double x = d3 * d2 - d1 * d4 * d6;
 			double rad = System.Math.Atan2(System.Math.Sqrt(y * y + x * x), d1 * d2 + d3 * d4 * d6);
-			return Decimal.Multiply(Convert.ToDecimal(rad), new Decimal(6372795, 0, 0, false, 3));		
+			return Decimal.Multiply(Convert.ToDecimal(rad), 6372.795m);		
 		}
 
 		public static double SegmentLengthD(double dLongX, double dLatX, double dLongY, double dLatY)
@@ -780,12 +780,12 @@ namespace Navigator.Brivetia.Services.MoveFunctions
 
 		public static decimal ToRadian(decimal dGrad)
 		{
-            return (Convert.ToDecimal(3.141592653589793d) * dGrad) / 180;
+            return (Convert.ToDecimal(Math.PI) * dGrad) / 180;
 		}
 
 		public static double ToRadianD(double dGrad)
 		{
-			return (3.1415926535897931 * dGrad) / 180;
+			return (Math.PI * dGrad) / 180;
 		}
 	}
 }
